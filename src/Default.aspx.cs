@@ -261,6 +261,8 @@ namespace kalkulator_macierzy
             {
                 GpGenerowanieMacierzy(gpph1, gpsm, Convert.ToInt32(amin.Text),Convert.ToInt32(amax.Text));
                 err_maca.Text = "";
+                // Click events run after Page_Load, so the result is computed again for the new matrix.
+                Page_Load(sender, e);
             }
         }
 
@@ -275,6 +277,7 @@ namespace kalkulator_macierzy
             {
                 err_macb.Text = "";
                 GpGenerowanieMacierzy(gpph2, gpsm, Convert.ToInt32(bmin.Text),Convert.ToInt32(bmax.Text));
+                Page_Load(sender, e);
                 
             }
         }
