@@ -236,10 +236,11 @@ namespace kalkulator_macierzy
         protected void gpcreatematrix_Click(object sender, EventArgs e)
         {
             // The validator is run explicitly so an out-of-range size is never stored in the
-            // session.
+            // session. It passes an empty box, so that is marked invalid here as well.
             gpvsize.Validate();
-            if (!gpvsize.IsValid)
+            if (!gpvsize.IsValid || String.IsNullOrWhiteSpace(gpmatrix.Text))
             {
+                gpvsize.IsValid = false;
                 return;
             }
             int gpsm = Convert.ToInt32(gpmatrix.Text);
@@ -251,6 +252,11 @@ namespace kalkulator_macierzy
         protected void gpgena_Click(object sender, EventArgs e)
         {
             int gpsm=(int)Session["data"];
+            // Empty or out-of-range limits are refused by the validators before they are converted.
+            if (!Page.IsValid)
+            {
+                return;
+            }
             // Random.Next throws when min is greater than max, so the generation is refused in
             // that case.
             if(Convert.ToInt32(amin.Text)>Convert.ToInt32(amax.Text))
@@ -269,6 +275,10 @@ namespace kalkulator_macierzy
         protected void gpgenb_Click(object sender, EventArgs e)
         {
             int gpsm = (int)Session["data"];
+            if (!Page.IsValid)
+            {
+                return;
+            }
             if (Convert.ToInt32(bmin.Text) > Convert.ToInt32(bmax.Text))
             {
                 err_macb.Text = "minimalna wartość nie może być większa od maksymalna";

@@ -33,7 +33,7 @@ namespace kalkulator_macierzy.Testy
             Assert.Matches("action=\"/?Pol.aspx\"", p.Strona);
             Assert.Equal(48, Siatki(p));
             foreach (var gpk in new[] { 1, 2, 3 }) Assert.Equal(new int[16], p.Liczby(gpk, 4));
-            foreach (var zly in new[] { "11", "dwa" })
+            foreach (var zly in new[] { "11", "dwa", "" })
             {
                 Utworz(p, zly);
                 Assert.Equal("rozmiar musi być liczbą całkowitą od 1 do 10", p.Tekst("gpvsize"));
@@ -89,6 +89,11 @@ namespace kalkulator_macierzy.Testy
             Assert.Equal(a, p.Liczby(1, 3));
             p.Wyslij("", new() { ["bmin"] = "5", ["bmax"] = "1", ["gpgenb"] = "Generuj B" });
             Assert.Equal(gpzlymin, p.Tekst("err_macb"));
+            Assert.Equal(b, p.Liczby(2, 3));
+            p.Wyslij("", new() { ["amin"] = "", ["gpgena"] = "Generuj A" });
+            Assert.Equal("liczba całkowita od -100 do 100", p.Tekst("gpvpustyamin"));
+            Assert.Equal(a, p.Liczby(1, 3));
+            p.Wyslij("", new() { ["bmax"] = "", ["gpgenb"] = "Generuj B" });
             Assert.Equal(b, p.Liczby(2, 3));
         }
     }
