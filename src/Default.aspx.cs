@@ -41,14 +41,14 @@ namespace kalkulator_macierzy
             int j = 0;
             // The array holds the IDs of grids 1 and 2 only (size*size*2 entries), so the grid 3
             // IDs never match here.
-            int[] tabwartosci = new int [gprozmiar*gprozmiar*2];
+            int[] tabid = new int [gprozmiar*gprozmiar*2];
             for (int ind1 = 1; ind1 < 3; ind1++)
             {
                for (int ind2=0;ind2<gprozmiar;ind2++)
               {
                   for(int ind3=0;ind3<gprozmiar;ind3++)
                   {
-                      tabwartosci[j] = ind1*100+ind2*10+ind3;
+                      tabid[j] = ind1*100+ind2*10+ind3;
                       j++;
                   }
               }
@@ -57,7 +57,7 @@ namespace kalkulator_macierzy
             {
                 for (int i = 0; i < gprozmiar*gprozmiar*2; i++)
                 {
-                    if (gpc.ID == Convert.ToString(tabwartosci[i]))
+                    if (gpc.ID == Convert.ToString(tabid[i]))
                     { 
                         ((TextBox)(gpc)).ForeColor = Color.Black;
                         ((TextBox)(gpc)).Text = Convert.ToString(gpr.Next(gpmin,gpmax+1));
