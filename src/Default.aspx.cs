@@ -82,7 +82,7 @@ namespace kalkulator_macierzy
             GpTworzenieMacierzy(gpph3, (int)Session["data"], 3);
             // The window is closed on the client, and returning false stops the button from
             // posting back.
-            Button4.Attributes.Add("OnClick", "window.close();return false;");
+            gpzamknij.Attributes.Add("OnClick", "window.close();return false;");
         }
         protected void Page_Load(object sender, EventArgs e)
         {

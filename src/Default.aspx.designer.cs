@@ -26,6 +26,6 @@ namespace kalkulator_macierzy
         protected global::System.Web.UI.WebControls.PlaceHolder gpph2;
         protected global::System.Web.UI.WebControls.Label op0;
         protected global::System.Web.UI.WebControls.PlaceHolder gpph3;
-        protected global::System.Web.UI.WebControls.Button Button4;
+        protected global::System.Web.UI.WebControls.Button gpzamknij;
     }
 }

@@ -23,7 +23,7 @@ namespace kalkulator_macierzy.Testy
             Assert.NotEmpty(p.Pole("gpcreatematrix"));
             Assert.DoesNotContain("gppanel1", p.Strona);
             Assert.Equal(0, Siatki(p));
-            Assert.Equal("window.close();return false;", Atrybut(p.Pole("Button4"), "onclick"));
+            Assert.Equal("window.close();return false;", Atrybut(p.Pole("gpzamknij"), "onclick"));
         }
 
         [Fact]
