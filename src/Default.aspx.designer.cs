@@ -14,13 +14,13 @@ namespace kalkulator_macierzy
         protected global::System.Web.UI.WebControls.Button gpgena;
         protected global::System.Web.UI.WebControls.Label err_maca;
         protected global::System.Web.UI.WebControls.RangeValidator gpvamin;
-        protected global::System.Web.UI.WebControls.RangeValidator gpvamin1;
+        protected global::System.Web.UI.WebControls.RangeValidator gpvamax;
         protected global::System.Web.UI.WebControls.TextBox bmin;
         protected global::System.Web.UI.WebControls.TextBox bmax;
         protected global::System.Web.UI.WebControls.Button gpgenb;
         protected global::System.Web.UI.WebControls.Label err_macb;
-        protected global::System.Web.UI.WebControls.RangeValidator gpvamin0;
-        protected global::System.Web.UI.WebControls.RangeValidator gpvamin2;
+        protected global::System.Web.UI.WebControls.RangeValidator gpvbmin;
+        protected global::System.Web.UI.WebControls.RangeValidator gpvbmax;
         protected global::System.Web.UI.WebControls.PlaceHolder gpph1;
         protected global::System.Web.UI.WebControls.Label op;
         protected global::System.Web.UI.WebControls.PlaceHolder gpph2;
