@@ -24,7 +24,7 @@ namespace kalkulator_macierzy
         protected global::System.Web.UI.WebControls.PlaceHolder gpph1;
         protected global::System.Web.UI.WebControls.Label op;
         protected global::System.Web.UI.WebControls.PlaceHolder gpph2;
-        protected global::System.Web.UI.WebControls.Label op0;
+        protected global::System.Web.UI.WebControls.Label gprowna;
         protected global::System.Web.UI.WebControls.PlaceHolder gpph3;
         protected global::System.Web.UI.WebControls.Button gpzamknij;
     }
