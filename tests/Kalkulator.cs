@@ -93,7 +93,8 @@ namespace kalkulator_macierzy.Testy
             p.Wyslij("", new() { ["amin"] = "", ["gpgena"] = "Generuj A" });
             Assert.Equal("liczba całkowita od -100 do 100", p.Tekst("gpvpustyamin"));
             Assert.Equal(a, p.Liczby(1, 3));
-            p.Wyslij("", new() { ["bmax"] = "", ["gpgenb"] = "Generuj B" });
+            p.Wyslij("", new() { ["amin"] = "-5", ["bmax"] = "", ["gpgenb"] = "Generuj B" });
+            Assert.Equal("liczba całkowita od -100 do 100", p.Tekst("gpvpustybmax"));
             Assert.Equal(b, p.Liczby(2, 3));
         }
     }
